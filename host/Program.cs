@@ -17,7 +17,7 @@ public static class Program {
 	}
 
 	public static void Setup() {
-		Engine.levels = new List<string> { "Splash", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6", "Level7", "Level8", "main_menu", "DeathScreen", "Won" };
+		Engine.levels = new List<string>("Splash Level1 Level2 Level3 Level4 Level5 Level6 Level7 Level8 main_menu DeathScreen Won".Split(' '));
 		Engine.build = Build;
 	}
 

@@ -31,13 +31,14 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	void OnGUI(){
-		// Play resets the game-over flag, lives and level before loading Level1.
-		if(GUI.Button(new Rect(Screen.width/2-100,Screen.width/2-400,100, 45), "Play",guiButtonStyle)){
+		// Play resets the game-over flag, lives, level and score before loading Level1.
+		if(GUI.Button(new Rect(Screen.width/2-100,Screen.height/2-100,100, 45), "Play",guiButtonStyle)){
 			GameManager.GameOver = false;
 			PlayeMovementScript.deaths = 4;
 			GameManager.currentLevel = 1;
+			GameManager.currentScore = 0;
 			Application.LoadLevel("Level1");
-		} if (GUI.Button(new Rect(Screen.width/2-100,Screen.width/2-300,100, 45), "Quit",guiButtonStyle)){
+		} if (GUI.Button(new Rect(Screen.width/2-100,Screen.height/2,100, 45), "Quit",guiButtonStyle)){
 			Application.Quit();
 		}
 		GUI.Box(new Rect(50,10,200,25),versonNumber,guiButtonStyle);
@@ -52,15 +53,17 @@ public class MainMenu : MonoBehaviour {
 				}
 	}
 	void Codes(){
-		// Comparison is exact and case-sensitive; Level8 has no branch, and jumping by code leaves
-		// currentLevel unchanged.
-		if (writeCode == codes.Level1.ToString()) {Application.LoadLevel ("Level1");}
-		if (writeCode == codes.Level2.ToString()) {Application.LoadLevel ("Level2");}
-		if (writeCode == codes.Level3.ToString()) {Application.LoadLevel ("Level3");}
-		if (writeCode == codes.Level4.ToString()) {Application.LoadLevel ("Level4");}
-		if (writeCode == codes.Level5.ToString()) {Application.LoadLevel ("Level5");}
-		if (writeCode == codes.Level6.ToString()) {Application.LoadLevel ("Level6");}
-		if (writeCode == codes.Level7.ToString()) {Application.LoadLevel ("Level7");}
+		// Comparison is exact and case-sensitive; a level code starts a new game there, as Play does.
+		GameManager.GameOver = false;
+		PlayeMovementScript.deaths = 4;
+		GameManager.currentScore = 0;
+		if (writeCode == codes.Level1.ToString()) {GameManager.currentLevel = 1; Application.LoadLevel ("Level1");}
+		if (writeCode == codes.Level2.ToString()) {GameManager.currentLevel = 2; Application.LoadLevel ("Level2");}
+		if (writeCode == codes.Level3.ToString()) {GameManager.currentLevel = 3; Application.LoadLevel ("Level3");}
+		if (writeCode == codes.Level4.ToString()) {GameManager.currentLevel = 4; Application.LoadLevel ("Level4");}
+		if (writeCode == codes.Level5.ToString()) {GameManager.currentLevel = 5; Application.LoadLevel ("Level5");}
+		if (writeCode == codes.Level6.ToString()) {GameManager.currentLevel = 6; Application.LoadLevel ("Level6");}
+		if (writeCode == codes.Level7.ToString()) {GameManager.currentLevel = 7; Application.LoadLevel ("Level7");}
 		// Both spellings turn off deaths from enemies; falling still costs a life.
 		if(writeCode == codes.Ghost.ToString()){PlayeMovementScript.canDie = false;
 			CodeGood = true;}

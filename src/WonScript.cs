@@ -8,9 +8,8 @@ public class WonScript : MonoBehaviour {
 	void Start () {
 		if (GameManager.currentScore > GameManager.highScore){
 			GameManager.highScore = GameManager.currentScore;
-			// x is set only on a new record; otherwise it stays at its Inspector value.
-			x = GameManager.highScore;
 		}
+		x = GameManager.highScore;
 	}
 	void OnGUI(){
 		GUILayout.BeginArea (new Rect (100,100,Screen.width/2-100,Screen.height/2-100));

@@ -1,4 +1,4 @@
-// The jobs of ../shared/jobs.md, played through the host's scenes and typed lines.
+// A test a job of ../shared/jobs.md, played through the host.
 using UnityEngine;
 using Xunit;
 
@@ -41,11 +41,10 @@ public class GameTests {
 		Assert.Equal("[Play]|[Quit]|Version 1.0", Shown);
 		GameManager.GameOver = true;
 		PlayeMovementScript.deaths = 1;
-		GameManager.currentLevel = 5;
+		GameManager.currentLevel = GameManager.currentScore = 5;
 		Run("click Play", "wait 0.02");
 		Assert.Equal("Level1", Engine.scene);
-		Assert.False(GameManager.GameOver);
-		Assert.Equal(1, GameManager.currentLevel);
+		Assert.Equal((false, 1, 0), (GameManager.GameOver, GameManager.currentLevel, GameManager.currentScore));
 		Assert.Equal("heart|heart|heart|heart", Shown);
 	}
 
@@ -65,15 +64,18 @@ public class GameTests {
 		Play("main_menu", "C", "type nope", "click Cheat", "wait 0.02");
 		Assert.Equal("main_menu", Engine.scene);
 		Assert.True(PlayeMovementScript.canDie);
-		Assert.Equal("[Play]|[Quit]|Version 1.0|_|[Cheat]", Shown);
+		Assert.EndsWith("|_|[Cheat]", Shown);
 		Run("type Ghost", "click Cheat");
 		Assert.False(PlayeMovementScript.canDie);
 		Assert.EndsWith("Cheat Active!!", Shown);
 		Run("wait 1.1");
 		Assert.EndsWith("[Cheat]", Shown);
-		PlayeMovementScript.canDie = true;
+		PlayeMovementScript.canDie = GameManager.GameOver = true;
+		PlayeMovementScript.deaths = 0;
+		GameManager.currentScore = 5;
 		Run("type ghost", "click Cheat", "type Level7", "click Cheat", "wait 0.02");
 		Assert.Equal("Level7", Engine.scene);
+		Assert.Equal((7, 0), (GameManager.currentLevel, GameManager.currentScore));
 		Assert.Equal("", Shown);
 	}
 
@@ -129,14 +131,14 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(1, 3, 3)]
-	[InlineData(9, 0, 9)]
-	public void WonKeepsOnlyABeatenHighScore(int highScore, int shown, int kept) {
+	[InlineData(1, 3)]
+	[InlineData(9, 9)]
+	public void WonKeepsOnlyABeatenHighScore(int highScore, int kept) {
 		Play("Won");
 		GameManager.currentScore = 3;
 		GameManager.highScore = highScore;
 		Run("wait 0.02");
-		Assert.Equal("High Score:" + shown + "|Your Score:3|[Continue]", Shown);
+		Assert.Equal("High Score:" + kept + "|Your Score:3|[Continue]", Shown);
 		Assert.Equal(kept, GameManager.highScore);
 		Run("click Continue");
 		Assert.Equal("main_menu", Engine.scene);

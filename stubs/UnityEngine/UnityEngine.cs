@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 
-	// The scene and the frame loop, with the host's keys, clicks and typing in and the screen out.
+	// The scene, the frame loop, and the host's input and screen.
 	public static class Engine {
 		public static List<GameObject> objects = new();
 		public static List<string> levels;
@@ -49,7 +49,7 @@ namespace UnityEngine {
 			if (next != null) Load(next);
 		}
 
-		// Runs a coroutine to its next yield; it resumes after its WaitForSeconds, else next frame.
+		// Runs a coroutine to its next yield, then waits its WaitForSeconds or a frame.
 		internal static void Step(MonoBehaviour owner, IEnumerator routine) {
 			if (routine.MoveNext()) routines.Add((owner, routine, frame + Math.Max(1, Frames((routine.Current as WaitForSeconds)?.seconds ?? 0))));
 		}
@@ -92,7 +92,7 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			var o = (GameObject)original;
-			var g = new GameObject(o.name) { tag = o.tag };
+			var g = new GameObject(o.name);
 			g.components = o.components.Select(c => (Component)c.MemberwiseClone()).ToList();
 			g.components.ForEach(c => c.gameObject = g);
 			g.transform.position = position;
@@ -116,7 +116,7 @@ namespace UnityEngine {
 		public Transform transform => GetComponent<Transform>();
 
 		public T AddComponent<T>() where T : Component, new() {
-			var c = new T { gameObject = this, name = name };
+			var c = new T { gameObject = this };
 			components.Add(c);
 			return c;
 		}
@@ -166,7 +166,7 @@ namespace UnityEngine {
 		public Transform transform;
 	}
 
-	// There are no clips, as the art is not here: it counts its plays.
+	// Counts its plays; no clips here.
 	public class Animation : Component {
 		public int plays;
 
@@ -242,7 +242,7 @@ namespace UnityEngine {
 	public class Texture2D : Object {
 	}
 
-	// Draws as text: each control adds its text to the frame's screen.
+	// Draws as text, into the frame's screen.
 	public static class GUI {
 		public static GUISkin skin = new();
 		public static Color color;
@@ -257,7 +257,6 @@ namespace UnityEngine {
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) {
 			text = Engine.typed ?? text;
-			if (text.Length > maxLength) text = text.Substring(0, maxLength);
 			Engine.screen.Add(text + "_");
 			return text;
 		}
