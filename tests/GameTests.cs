@@ -64,7 +64,7 @@ public class GameTests {
 		Play("main_menu", "C", "type nope", "click Cheat", "wait 0.02");
 		Assert.Equal("main_menu", Engine.scene);
 		Assert.True(PlayeMovementScript.canDie);
-		Assert.EndsWith("|_|[Cheat]", Shown);
+		Assert.Equal("[Play]|[Quit]|Version 1.0|_|[Cheat]", Shown);
 		Run("type Ghost", "click Cheat");
 		Assert.False(PlayeMovementScript.canDie);
 		Assert.EndsWith("Cheat Active!!", Shown);

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 
-	// The scene, the frame loop, and the host's input and screen.
+	// The scene, the frame loop, the host's input and screen.
 	public static class Engine {
 		public static List<GameObject> objects = new();
 		public static List<string> levels;
